@@ -333,7 +333,8 @@ namespace LANROREX.Components
 
 			try
 			{
-				if(_OKClick)
+				// Mono closes the dialog as the OK button sets DialogResult, before btnOK_Click runs.
+				if(_OKClick || this.DialogResult == DialogResult.OK)
 				{
 					if(this.lsvParams.Items.Count > 0)
 					{
@@ -606,6 +607,8 @@ namespace LANROREX.Components
 					this.grdInfo.SetData(5, 1, "16");
 				else
 					this.grdInfo.SetData(5, 1, "50");
+				// SetData raises no AfterEdit, so the new size is handed to the list item here.
+				grdInfo_AfterEdit(sender, new C1.Win.C1FlexGrid.RowColEventArgs(5, 1));
 			}
 		}
 
