@@ -199,16 +199,8 @@ public class ParametersTests
 	[Fact]
 	public void GetOutParamValue_reads_all_values_of_a_set_or_one_by_index_from_the_first_row()
 	{
-		C1FlexGrid grid = new C1FlexGrid();
-		grid.AddItem("I\ta\t1");
-		grid.AddItem("I\tb\t2");
 		dzz_ucc_Parameters p = NameAgeParameters();
-		p.SetParameter += (sender, e) =>
-		{
-			e.RowData.Parameters[0].Value = grid[e.RowData.RowIndex, 1];
-			e.RowData.Parameters[1].Value = grid[e.RowData.RowIndex, 2];
-		};
-		string xml = p.CreateParametersFromGrid(grid, true, false, false);
+		string xml = p.CreateParametersFromString("I|\ta|\t1|\t|\rI|\tb|\t2|\t|\r", true, false, false);
 
 		Assert.Equal(new[] { "a", "1", "b", "2" }, p.GetOutParamValue(xml, ParameterTypeEnum.Insert));
 		Assert.Equal("1", p.GetOutParamValue(xml, ParameterTypeEnum.Insert, 1));
