@@ -350,7 +350,7 @@ namespace LANROREX.Components
 				writer.WriteStartElement("Rows");				
 
 				//3rd Party Components용 
-				this._SetParameter(this, e);
+				if(this._SetParameter != null) this._SetParameter(this, e);
 
 				// Only one Row is written, holding the current values of every parameter. This
 				// path has no per-row source.
@@ -360,8 +360,8 @@ namespace LANROREX.Components
 				{
                     currentIndex++;
 				    // Image parameters are sent as base64. Other values are sent as ToString(),
-				    // and null becomes the literal "DBNULL".
-				    if(pi.SqlDbType == System.Data.SqlDbType.Image)
+				    // and null, of any type, becomes the literal "DBNULL".
+				    if(pi.SqlDbType == System.Data.SqlDbType.Image && pi.Value != null)
 				        writer.WriteElementString("Value", GetBase64((object)pi.Value));
 				    else
 				        writer.WriteElementString("Value", pi.Value == null? "DBNULL" : pi.Value.ToString());
@@ -672,7 +672,7 @@ namespace LANROREX.Components
 	                      e.RowData.RowIndex = i;
 	                      e.DataRow = row;
                           //3rd Party Components용 
-	                      this._SetParameter(this, e);
+	                      if(this._SetParameter != null) this._SetParameter(this, e);
 	                      writer.WriteStartElement("Row");				
 	                      
 	                      foreach(ParameterInfo pi in pInfo)
@@ -821,7 +821,7 @@ namespace LANROREX.Components
 				       {
 				           e.RowData.RowIndex = row;
                            //3rd Party Components용 
-				          this._SetParameter(this, e);
+				          if(this._SetParameter != null) this._SetParameter(this, e);
 				          
 				          writer.WriteStartElement("Row");				
 
@@ -961,7 +961,7 @@ namespace LANROREX.Components
 				            e.RowData.RowIndex = i;
 				            e.DataRow = dt.Rows[i];
                             //3rd Party Components용 
-				            this._SetParameter(this, e);
+				            if(this._SetParameter != null) this._SetParameter(this, e);
 				          
 				            writer.WriteStartElement("Row");				
 
@@ -969,10 +969,9 @@ namespace LANROREX.Components
                             {
                                 paramName = pi.Name;
 
-                                // This branch compares against DBNull.Value, not null, unlike the
-                                // other row writers. A null Value here reaches ToString() and
-                                // throws.
-                                if (pi.Value == System.DBNull.Value)
+                                // Values taken from the DataRow are DBNull.Value, and a value the
+                                // handler leaves null is DBNULL too, as in the other row writers.
+                                if (pi.Value == null || pi.Value == System.DBNull.Value)
                                 {
                                     writer.WriteElementString("Value", "DBNULL");
                                 }

@@ -501,9 +501,9 @@ namespace LANROREX.Components
 			}
 			else
 			{
-				// Only when exactly one item remains and none is selected is the grid reset to its
-				// header row and the buttons disabled.
-				if(this.lsvParams.Items.Count == 1)
+				// Only when at most one item remains (none, once the last one is removed) and none is
+				// selected is the grid reset to its header row and the buttons disabled.
+				if(this.lsvParams.Items.Count <= 1)
 				{
 					this.grdInfo.Rows.Count = 1;
 					btnDelete.Enabled = false;

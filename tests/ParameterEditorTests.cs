@@ -84,8 +84,14 @@ public class ParameterEditorTests
 	{
 		dzz_ucc_Parameters p = new dzz_ucc_Parameters();
 		Designer designer = new Designer { Instance = p };
+		int gridRowsWithNoParameter = 0;
+		bool deleteEnabledWithNoParameter = true;
 		designer.User = dialog =>
 		{
+			Click(dialog, "btnAdd");
+			Click(dialog, "btnDelete");
+			gridRowsWithNoParameter = Find<C1.Win.C1FlexGrid.C1FlexGrid>(dialog, "grdInfo").Rows.Count;
+			deleteEnabledWithNoParameter = Find<Button>(dialog, "btnDelete").Enabled;
 			Click(dialog, "btnAdd");
 			Click(dialog, "btnAdd");
 			Click(dialog, "btnAdd");
@@ -95,13 +101,16 @@ public class ParameterEditorTests
 			Select(dialog, 1);
 			Choose((ComboBox)ClickValueCell(dialog, 6), "Int");
 			Click(dialog, "btnUp");
+			ClickValueCell(dialog, 3).Text = "5";
 			Click(dialog, "btnOK");
 		};
 
 		designer.Edit("InsertParameters");
 
 		Assert.Equal("입력 파라미터 지정", designer.Title);
-		Assert.Equal("@Parameter1,Input,0,0,4,Int|@Id,Input,0,0,50,VarChar", Describe(p.InsertParameters));
+		Assert.Equal(1, gridRowsWithNoParameter);
+		Assert.False(deleteEnabledWithNoParameter);
+		Assert.Equal("@Parameter1,Input,5,0,4,Int|@Id,Input,0,0,50,VarChar", Describe(p.InsertParameters));
 	}
 
 	[Fact]

@@ -73,6 +73,8 @@ public class ParametersTests
 		dzz_ucc_Parameters p = new dzz_ucc_Parameters();
 		p.ExecuteParameters = Set("@Id,InputOutput,0,0,4,Int,");
 		p.InsertParameters = Set("@Id,Input,0,0,4,Int,");
+		p.ExecuteParameters[0].Value = 7;
+		Assert.Equal("7", Rows(p.CreateParameters(false, false, false, false, true, false), "ExecuteParameters"));
 		p.SetParameter += (sender, e) => e.RowData.Parameters[0].Value = e.RowData.RowState;
 
 		string xml = p.CreateParameters(true, true, true, true, true, false);
@@ -86,7 +88,7 @@ public class ParametersTests
 	}
 
 	[Fact]
-	public void An_image_parameter_takes_bytes_as_base64_and_fails_on_any_other_value_naming_the_parameter()
+	public void An_image_parameter_takes_bytes_as_base64_null_as_DBNULL_and_fails_on_any_other_value_naming_the_parameter()
 	{
 		dzz_ucc_Parameters p = new dzz_ucc_Parameters();
 		p.CustomParameters = Set("@Id,Input,0,0,4,Int,", "@Photo,Input,0,0,16,Image,");
@@ -94,6 +96,8 @@ public class ParametersTests
 		p.SetParameter += (sender, e) => e.RowData.Parameters[1].Value = photo;
 
 		Assert.Equal("DBNULL,AQID", Rows(p.CreateParameters(false, false, false, false, false, true), "CustomParameters"));
+		photo = null;
+		Assert.Equal("DBNULL,DBNULL", Rows(p.CreateParameters(false, false, false, false, false, true), "CustomParameters"));
 
 		photo = "not an image";
 		Exception error = Assert.Throws<Exception>(() => p.CreateParameters(false, false, false, false, false, true));
@@ -131,6 +135,7 @@ public class ParametersTests
 		grid.AddItem("U\t김철수\t40");
 		grid.AddItem("I\t이영희");
 		dzz_ucc_Parameters p = NameAgeParameters();
+		Assert.Equal("DBNULL,DBNULL|DBNULL,DBNULL", Rows(p.CreateParametersFromGrid(grid, true, false, false), "InsertParameters"));
 		p.SetParameter += (sender, e) =>
 		{
 			e.RowData.Parameters[0].Value = grid[e.RowData.RowIndex, 1];
@@ -158,6 +163,7 @@ public class ParametersTests
 		table.Rows[3].Delete();
 		table.Rows.Add("e", DBNull.Value);
 		dzz_ucc_Parameters p = NameAgeParameters();
+		Assert.Equal("DBNULL,DBNULL", Rows(p.CreateParametersFromXceedGrid(table.DefaultView, true, false, false), "InsertParameters"));
 		p.SetParameter += (sender, e) =>
 		{
 			DataRowVersion version = e.DataRow.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current;
@@ -183,16 +189,18 @@ public class ParametersTests
 		table.Rows.Add(DBNull.Value, "a", 1);
 		table.Rows.Add("I", "b", DBNull.Value);
 		table.Rows.Add("U", "c", 3);
+		table.Rows.Add("I", DBNull.Value, 4);
 		dzz_ucc_Parameters p = NameAgeParameters();
+		Assert.Equal("DBNULL,DBNULL|DBNULL,DBNULL", Rows(p.CreateParametersFromGridNew(new GridControl { ItemsSource = table }, true, false, false), "InsertParameters"));
 		p.SetParameter += (sender, e) =>
 		{
-			e.RowData.Parameters[0].Value = e.DataRow["Name"] + "@" + e.RowData.RowIndex;
+			e.RowData.Parameters[0].Value = e.DataRow["Name"] == DBNull.Value ? null : e.DataRow["Name"] + "@" + e.RowData.RowIndex;
 			e.RowData.Parameters[1].Value = e.DataRow["Age"];
 		};
 
 		string xml = p.CreateParametersFromGridNew(new GridControl { ItemsSource = table }, true, false, true);
 
-		Assert.Equal("b@1,DBNULL", Rows(xml, "InsertParameters"));
+		Assert.Equal("b@1,DBNULL|DBNULL,4", Rows(xml, "InsertParameters"));
 		Assert.Equal("c@2,3", Rows(xml, "UpdateParameters"));
 	}
 
