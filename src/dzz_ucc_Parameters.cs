@@ -362,7 +362,7 @@ namespace LANROREX.Components
 				    // Image parameters are sent as base64. Other values are sent as ToString(),
 				    // and null, of any type, becomes the literal "DBNULL".
 				    if(pi.SqlDbType == System.Data.SqlDbType.Image && pi.Value != null)
-				        writer.WriteElementString("Value", GetBase64((object)pi.Value));
+				        writer.WriteElementString("Value", GetBase64(pi.Value));
 				    else
 				        writer.WriteElementString("Value", pi.Value == null? "DBNULL" : pi.Value.ToString());
 				}
@@ -1006,13 +1006,11 @@ namespace LANROREX.Components
 		    try
 		    {
                 MemoryStream stream = new System.IO.MemoryStream();
-                byte[] image64 = new byte[0];
-
                 ((System.Drawing.Image)value).Save(stream, ((System.Drawing.Image)value).RawFormat);
 
-                image64 = new byte[stream.Length];
+                byte[] image64 = new byte[stream.Length];
                 stream.Position = 0;
-                stream.Read(image64, 0, (int)image64.Length);
+                stream.Read(image64, 0, image64.Length);
 		    
                 return System.Convert.ToBase64String(image64);
 		    }
