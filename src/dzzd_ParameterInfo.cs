@@ -350,7 +350,7 @@ namespace LANROREX.Components
 							System.Text.StringBuilder lsvValueBuilder = new System.Text.StringBuilder();
 							// Subitem 0 is the item text (the name), so the order matches the grid
 							// rows 1..6 and the columns filled by DisplayParametersInfo.
-							foreach(ListViewItem.ListViewSubItem subItem in this.lsvParams.Items[lsvItem.Index].SubItems)
+							foreach(ListViewItem.ListViewSubItem subItem in lsvItem.SubItems)
 							{
 								lsvValueBuilder.Append(subItem.Text);
 								lsvValueBuilder.Append(",");
