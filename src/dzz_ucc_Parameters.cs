@@ -628,7 +628,7 @@ namespace LANROREX.Components
 			}
 		}
 				
-		private void WriteXmlRowsFromXceedGrid(DataView targetGrid, ParametersInfo pInfo, ParameterTypeEnum pType)
+		private void WriteXmlRowsFromXceedGrid(DataView dataView, ParametersInfo pInfo, ParameterTypeEnum pType)
 		{			
 		    string paramName = "";
    
@@ -657,7 +657,7 @@ namespace LANROREX.Components
 	
 	                // Rows are matched on DataRow.RowState, not on a flag column. The scan goes
 	                // over Table.Rows, so the view's filter and sort do not apply.
-	                foreach(DataRow row in targetGrid.Table.Rows)
+	                foreach(DataRow row in dataView.Table.Rows)
 	                {
 	                   if(row.RowState == rowState)
 	                   {
@@ -712,7 +712,7 @@ namespace LANROREX.Components
 			}
 		}
 
-		private void WriteXmlParametersFromXceedGrid(DataView targetGrid, ParameterTypeEnum pType)
+		private void WriteXmlParametersFromXceedGrid(DataView dataView, ParameterTypeEnum pType)
 		{			
 			try
 			{
@@ -740,7 +740,7 @@ namespace LANROREX.Components
 				    writer.WriteStartElement(tagName);
 				    
 				    WriteXmlParameterInfo(pinfo);
-				    WriteXmlRowsFromXceedGrid(targetGrid, pinfo, pType);
+				    WriteXmlRowsFromXceedGrid(dataView, pinfo, pType);
 				    
 				    writer.WriteEndElement();
 			    }

@@ -472,8 +472,8 @@ namespace LANROREX.Components
 		/// <summary>
 		/// 그리드 이벤트를 켜거나 끈다
 		/// </summary>
-		/// <param name="boolean"></param>
-		private void GridEventEnabled(bool boolean)
+		/// <param name="enabled"></param>
+		private void GridEventEnabled(bool enabled)
 		{
 		}
 		#endregion
@@ -677,10 +677,10 @@ namespace LANROREX.Components
 			// set again here, so the user may need to reselect it.
 			if(this.lsvParams.SelectedItems.Count > 0 && this.lsvParams.SelectedItems[0].Index > 0 && this.lsvParams.Items.Count > 1)
 			{
-				int pos1 = this.lsvParams.SelectedItems[0].Index - 1;
-				ListViewItem temp = this.lsvParams.SelectedItems[0];
+				int newIndex = this.lsvParams.SelectedItems[0].Index - 1;
+				ListViewItem selectedItem = this.lsvParams.SelectedItems[0];
 				this.lsvParams.SelectedItems[0].Remove();
-				this.lsvParams.Items.Insert(pos1, temp);
+				this.lsvParams.Items.Insert(newIndex, selectedItem);
 			}
 		}
 
@@ -693,10 +693,10 @@ namespace LANROREX.Components
 		{
 			if(this.lsvParams.SelectedItems.Count > 0 && this.lsvParams.SelectedItems[0].Index < this.lsvParams.Items.Count-1 && this.lsvParams.Items.Count > 1)
 			{
-				int pos2 = this.lsvParams.SelectedItems[0].Index + 1;
-				ListViewItem temp = this.lsvParams.SelectedItems[0];
+				int newIndex = this.lsvParams.SelectedItems[0].Index + 1;
+				ListViewItem selectedItem = this.lsvParams.SelectedItems[0];
 				this.lsvParams.SelectedItems[0].Remove();
-				this.lsvParams.Items.Insert(pos2, temp);
+				this.lsvParams.Items.Insert(newIndex, selectedItem);
 			}
 		}
 		#endregion
